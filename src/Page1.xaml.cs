@@ -198,7 +198,7 @@ namespace Secret_Photos
                         files.Add(dir + "/" + file);
                 }
             }
-            files.RemoveAt(0);
+            files.Remove("__ApplicationSettings");
             for (int i = 0; i < files.Count; i++)
             {
                 if (files.ElementAt(i).EndsWith("tmp", StringComparison.OrdinalIgnoreCase))
