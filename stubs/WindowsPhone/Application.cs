@@ -195,12 +195,12 @@ namespace System.Windows
             {
                 string name = attribute.Name.LocalName;
                 string value = attribute.Value;
-                EventInfo e = type.GetEvent(name);
-                PropertyInfo property = type.GetProperty(name);
                 if (attribute.IsNamespaceDeclaration || name.Contains("."))
                 {
                     continue;
                 }
+                EventInfo e = type.GetEvent(name);
+                PropertyInfo property = type.GetProperty(name);
                 if (attribute.Name.Namespace == X)
                 {
                     if (name == "Name")
