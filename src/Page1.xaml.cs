@@ -141,20 +141,22 @@ namespace Secret_Photos
         
          void SaveToIsolatedStorage(Stream imageStream, String fileName)
         {
+            using (imageStream)
             using (var isoStore = IsolatedStorageFile.GetUserStoreForApplication())
             {
                 if (isoStore.FileExists(fileName))
                 {
                     isoStore.DeleteFile(fileName);
                 }
-                IsolatedStorageFileStream isoStream = isoStore.CreateFile(fileName);
-                BitmapImage image = new BitmapImage();
-                image.SetSource(imageStream);
-           
+                using (IsolatedStorageFileStream isoStream = isoStore.CreateFile(fileName))
+                {
+                    BitmapImage image = new BitmapImage();
+                    image.SetSource(imageStream);
 
-                WriteableBitmap bitmap = new WriteableBitmap(image);
-               bitmap.SaveJpeg(isoStream, bitmap.PixelWidth, bitmap.PixelHeight, 0, 85);
-                isoStream.Close();
+
+                    WriteableBitmap bitmap = new WriteableBitmap(image);
+                    bitmap.SaveJpeg(isoStream, bitmap.PixelWidth, bitmap.PixelHeight, 0, 85);
+                }
             }
         }
         /// <summary>

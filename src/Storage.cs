@@ -27,7 +27,7 @@ namespace Secret_Photos
                 using (IsolatedStorageFileStream isfs = isf.CreateFile(filePath))
                 {
                     StreamWriter sw = new StreamWriter(isfs);
-                    sw.WriteLine(data);
+                    sw.Write(data);
                     sw.Close();
                 }
             }
@@ -47,7 +47,7 @@ namespace Secret_Photos
                         using (IsolatedStorageFileStream isfs = isf.OpenFile(filePath, FileMode.Open))
                         {
                             StreamReader sr = new StreamReader(isfs);                     
-                            data = sr.ReadLine();
+                            data = sr.ReadToEnd();
                             sr.Close();
                         }
                     }
