@@ -78,7 +78,7 @@ namespace Secret_Photos
             {
 
 
-                return Page1.ReadFromIsolatedStorage(_obraz); ;
+                return Page1.ReadFromIsolatedStorage(_obraz);
             }
             set { }
         }
